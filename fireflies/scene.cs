@@ -45,11 +45,9 @@ public static class scene {
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		int steps = 1;
 		int first = 0;
-		if (words.Length > 0 && int.TryParse(words[0], out steps)) {
+		if (words.Length > 0 && int.TryParse(words[0], out int count)) {
+			steps = count;
 			first = 1;
-		}
-		else {
-			steps = 1;
 		}
 		List<KeyCode> held = new List<KeyCode>();
 		for (int i = first; i < words.Length; i++) {

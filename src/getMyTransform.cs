@@ -19,10 +19,6 @@ public class getMyTransform : MonoBehaviour {
 	/// </summary>
 	public Vector3 getTransform(GameObject targ)
 	{
-		Vector3 targpos;
-
-		targpos = transform.InverseTransformPoint(targ.transform.position);
-
-		return targpos;
+		return transform.InverseTransformPoint(targ.transform.position);
 	}
 }

@@ -9,8 +9,6 @@ using UnityEngine;
 
 public class rtcmixmain : MonoBehaviour {
 
-	public const int samplerate = 44100;
-
 	/// <summary>
 	/// What one instance has got, for the start and the tests to read back.
 	/// </summary>
@@ -42,7 +40,7 @@ public class rtcmixmain : MonoBehaviour {
 		inst.scores.Add(score);
 		Match bang = Regex.Match(score, @"MAXBANG\(([^)]*)\)");
 		if (bang.Success) {
-			inst.bang = inst.frames + (long)Math.Round(double.Parse(bang.Groups[1].Value, CultureInfo.InvariantCulture) * samplerate);
+			inst.bang = inst.frames + (long)Math.Round(double.Parse(bang.Groups[1].Value, CultureInfo.InvariantCulture) * Engine.samplerate);
 		}
 	}
 
